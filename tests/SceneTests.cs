@@ -1,0 +1,30 @@
+using System.IO;
+using Xunit;
+
+/// <summary>
+/// Each test builds the example's scene and plays input lines through it. The engine stand-in
+/// keeps its state in statics, so the tests stay in this one class and run one at a time.
+/// </summary>
+public class SceneTests
+{
+    static string Play(Scene scene, params string[] lines)
+    {
+        StringWriter output = new StringWriter();
+        foreach (string line in lines)
+        {
+            scene.Run(line, output);
+        }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void FirstFrameShowsDefaultKeysPlaysTrack2AndHidesTheCursor()
+    {
+        string output = Play(new Scene(), "");
+
+        Assert.StartsWith("frame 1: ", output);
+        Assert.Contains("| labels Up=W Down=S Right=D Left=A Jump=Space", output);
+        Assert.Contains("| music Track2 playing 0.02 |", output);
+        Assert.Contains("| cursor hidden |", output);
+    }
+}

@@ -116,6 +116,7 @@ public class PauseMenuController : MonoBehaviour
 
     public void ExitGame()
     {
+        Application.Quit();
     }
 
         

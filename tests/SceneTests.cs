@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Xunit;
 
@@ -26,5 +27,24 @@ public class SceneTests
         Assert.Contains("| labels Up=W Down=S Right=D Left=A Jump=Space", output);
         Assert.Contains("| music Track2 playing 0.02 |", output);
         Assert.Contains("| cursor hidden |", output);
+    }
+
+    [Fact]
+    public void QuitEndsTheRunOnlyWhileThePauseMenuIsShown()
+    {
+        Scene scene = new Scene();
+        StringWriter output = new StringWriter();
+
+        Assert.True(scene.Run("click=Quit", output));
+        Assert.True(scene.Run("W", output));
+        Assert.StartsWith("click=Quit hit nothing" + Environment.NewLine + "frame 1: ", output.ToString());
+        Assert.Contains("frame 2: ", output.ToString());
+
+        Assert.True(scene.Run("Escape", output));
+        Assert.True(scene.Run("60", output));
+        Assert.False(scene.Run("click=Quit", output));
+        string[] lines = output.ToString().TrimEnd().Split(Environment.NewLine);
+        Assert.StartsWith("frame 64: ", lines[^2]);
+        Assert.Equal("the game quit", lines[^1]);
     }
 }

@@ -668,29 +668,29 @@ public class SoldierMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs in Update because GetKeyUp is true only during the frame the key is released. Only the
-    /// fixed D, A, W and S key codes end walking here, whatever keys the dictionary holds.
+    /// Runs in Update because GetKeyUp is true only during the frame the key is released. The keys
+    /// that the dictionary binds to Right, Left, Up and Down end walking here, as Move reads them.
     /// </summary>
     void StopWalking()
     {
         // Releasing any one key stops walking, even while another is still held. The next physics
         // step sets walking again if a bound key remains down.
-        if (Input.GetKeyUp(KeyCode.D))
+        if (Input.GetKeyUp(keys["Right"]))
         {
             RotationActivator = false;
             walking = false;
         }
-        if (Input.GetKeyUp(KeyCode.A))
+        if (Input.GetKeyUp(keys["Left"]))
         {
             RotationActivator = false;
             walking = false;
         }
-        if (Input.GetKeyUp(KeyCode.W))
+        if (Input.GetKeyUp(keys["Up"]))
         {
             RotationActivator = false;
             walking = false;
         }
-        if (Input.GetKeyUp(KeyCode.S))
+        if (Input.GetKeyUp(keys["Down"]))
         {
             RotationActivator = false;
             walking = false;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -46,5 +47,30 @@ public class SceneTests
         string[] lines = output.ToString().TrimEnd().Split(Environment.NewLine);
         Assert.StartsWith("frame 64: ", lines[^2]);
         Assert.Equal("the game quit", lines[^1]);
+    }
+
+    [Fact]
+    public void ReboundUpKeyWalksAndStopsTheSoldierAndMCancelsARebind()
+    {
+        Scene scene = new Scene();
+        KeysController keys = scene.keyBindManager.GetComponent<KeysController>();
+        Animator animator = scene.soldier.GetComponent<Animator>();
+        Transform body = scene.soldier.transform;
+
+        Play(scene, "Escape", "60", "click=Options", "60", "click=Up", "I", "click=Down", "M", "K", "Escape", "110", "click=Resume");
+        Assert.Equal("I", keys.up.text);
+        Assert.Equal(KeyCode.I, keys.keys["Up"]);
+        Assert.Equal("S", keys.down.text);
+        Assert.Equal(KeyCode.S, keys.keys["Down"]);
+
+        Play(scene, "20 I");
+        Assert.True(animator.GetBool("IsWalking"));
+        Play(scene, "", "");
+        Assert.False(animator.GetBool("IsWalking"));
+        Vector3 stopped = body.position;
+        Play(scene, "5 W");
+        Assert.False(animator.GetBool("IsWalking"));
+        Assert.Equal(stopped.x, body.position.x);
+        Assert.Equal(stopped.z, body.position.z);
     }
 }

@@ -265,9 +265,9 @@ public class PauseMenuController : MonoBehaviour
             }
             else
             {
-                // Once the panel is fully faded it is re-enabled for input even at zero alpha.
-                settingsBox.GetComponent<CanvasGroup>().blocksRaycasts = true;
-                settingsBox.GetComponent<CanvasGroup>().interactable = true;
+                // Once the panel is fully faded it stays closed to input until it fades in again.
+                settingsBox.GetComponent<CanvasGroup>().blocksRaycasts = false;
+                settingsBox.GetComponent<CanvasGroup>().interactable = false;
 
                 isInMenu = true;
                 isFading = false;

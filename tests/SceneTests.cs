@@ -73,4 +73,34 @@ public class SceneTests
         Assert.Equal(stopped.x, body.position.x);
         Assert.Equal(stopped.z, body.position.z);
     }
+
+    [Fact]
+    public void SettingsRoundTripLeavesTheKeyButtonsUnclickable()
+    {
+        Scene scene = new Scene();
+        PauseMenuController pause = scene.menu.GetComponent<PauseMenuController>();
+        CanvasGroup menu = scene.gameMenu.GetComponent<CanvasGroup>();
+        CanvasGroup settings = scene.settingsBox.GetComponent<CanvasGroup>();
+
+        Play(scene, "Escape", "60");
+        Assert.True(pause.isPaused);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(1f, menu.alpha);
+
+        string output = Play(scene, "click=Options", "60", "click=Up", "M");
+        Assert.Equal(0f, menu.alpha);
+        Assert.Equal(1f, settings.alpha);
+        Assert.DoesNotContain("hit nothing", output);
+
+        output = Play(scene, "Escape", "110", "click=Up");
+        Assert.Equal(0f, settings.alpha);
+        Assert.Equal(1f, menu.alpha);
+        Assert.Contains("click=Up hit nothing", output);
+
+        output = Play(scene, "click=Resume", "60", "click=Up");
+        Assert.False(pause.isPaused);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0f, menu.alpha);
+        Assert.Contains("click=Up hit nothing", output);
+    }
 }

@@ -181,7 +181,7 @@ public class Scene
             + $"z {F(view.position.z)} yaw {view.rotation.eulerAngles.y:0.0} | paused {menu.GetComponent<PauseMenuController>().isPaused} "
             + $"timeScale {Time.timeScale} | menu {F(gameMenu.GetComponent<CanvasGroup>().alpha)} settings {F(settingsBox.GetComponent<CanvasGroup>().alpha)} "
             + $"background {F(background.GetComponent<Image>().color.a)} | cursor {(Cursor.visible ? "shown" : "hidden")} "
-            + $"| music {music.clip?.name} {playing} {F(music.time)} "
+            + $"| music {music.clip.name} {playing} {F(music.time)} "
             + $"| labels Up={keys.up.text} Down={keys.down.text} Right={keys.right.text} Left={keys.left.text} Jump={keys.jump.text}");
     }
 

@@ -21,6 +21,7 @@ namespace UnityEngine
         {
             objects.Clear();
             started.Clear();
+            // Twice, so that no key is held now or was held the frame before.
             Input.BeginFrame(new KeyCode[0], 0, 0, 0);
             Input.BeginFrame(new KeyCode[0], 0, 0, 0);
             Event.current = null;
@@ -36,7 +37,8 @@ namespace UnityEngine
         public static void RunFrame(IEnumerable<KeyCode> held, float mouseX, float mouseY, float scrollWheel)
         {
             List<KeyCode> pressed = Input.BeginFrame(held, mouseX, mouseY, scrollWheel);
-            List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<Component> components = objects.SelectMany(o => o.components).ToList();
+            List<MonoBehaviour> behaviours = components.OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => started.Add(b)).ToList())
             {
                 Call(behaviour, "Start");
@@ -53,7 +55,7 @@ namespace UnityEngine
                 behaviours.ForEach(b => Call(b, "OnGUI"));
             }
             Event.current = null;
-            foreach (AudioSource source in objects.SelectMany(o => o.components).OfType<AudioSource>())
+            foreach (AudioSource source in components.OfType<AudioSource>())
             {
                 source.Advance(FrameSeconds);
             }

@@ -189,12 +189,13 @@ public class PauseMenuController : MonoBehaviour
                 gameMenu.GetComponent<CanvasGroup>().alpha -= 0.01f * fadeSpeed;
                 if (c.a > 0)
                 {
-                    image.color = c;
                     c.a -= 0.01f * fadeSpeed;
+                    image.color = c;
                 }
             }
             else
             {
+                gameMenu.GetComponent<CanvasGroup>().blocksRaycasts = false;
                 isInGame = true;
 
                 isFading = false;

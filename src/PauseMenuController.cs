@@ -35,7 +35,7 @@ public class PauseMenuController : MonoBehaviour
 
     private bool isClickOptions;
     private bool isInOptions;
-    private bool isInOptions2;
+    private bool isOptionsClosed;
 
     private bool isOutOptions;
 
@@ -127,15 +127,15 @@ public class PauseMenuController : MonoBehaviour
         
 
 
-        // Also entered when options finishes closing (isInOptions2) and on every frame of an
+        // Also entered when options finishes closing (isOptionsClosed) and on every frame of an
         // unfinished fade-in, so one Escape press completes the whole fade.
-        if(isPressedEscape && isInGame || isInOptions2 || isMenuFadeIn && isFading)
+        if(isPressedEscape && isInGame || isOptionsClosed || isMenuFadeIn && isFading)
         {
             isPaused = true;
             isPressedEscape = false;
             isOptionsFadeOut = false;
             isInOptions = false;
-            isInOptions2 = false;
+            isOptionsClosed = false;
             isInGame = false;
 
             isFading = true;
@@ -277,7 +277,7 @@ public class PauseMenuController : MonoBehaviour
 
                 isInOptions = false;
                 // Makes the first branch fade the pause menu back in on the next frame.
-                isInOptions2 = true;
+                isOptionsClosed = true;
 
             }
         }

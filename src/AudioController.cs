@@ -23,8 +23,7 @@ public class AudioController : MonoBehaviour
         audioSource.clip = Track2;
         audioSource.Play();
 
-        PauseMenuController script = pauseMenu.GetComponent<PauseMenuController>();
-        isPaused = script.isAudio;
+        isPaused = pauseMenu.GetComponent<PauseMenuController>().isAudio;
     }
 
     private void Update()

@@ -61,8 +61,7 @@ public class PauseMenuController : MonoBehaviour
         isPressedEscape = false;
         isPaused = false;
 
-        MouseController script = player.GetComponent<MouseController>();
-        isLocked = script.isLocked;
+        isLocked = player.GetComponent<MouseController>().isLocked;
 
         isInGame = true;
 
